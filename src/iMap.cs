@@ -40,14 +40,60 @@ namespace iEngine
 			}
 		}
 
+		/// <summary>
+		/// Reads a map written by Save; each tile is made as New makes them, on the map's device.
+		/// </summary>
 		public bool Open(string filename)
 		{
-			return false;
+			try
+			{
+				using(System.IO.StreamReader file = new System.IO.StreamReader(filename))
+				{
+					SurfaceDescription desc = new SurfaceDescription();
+					desc.Width = 24;
+					desc.Height = 24;
+					m_size_x = int.Parse(file.ReadLine());
+					m_size_y = int.Parse(file.ReadLine());
+					m_tiles = new iTile[m_size_x, m_size_y];
+					for(int i=0;i<m_size_x;i++)
+					{
+						for(int k=0;k<m_size_y;k++)
+							m_tiles[i,k] = new iTile(file.ReadLine(), desc, m_device, bool.Parse(file.ReadLine()));
+					}
+				}
+				return true;
+			}
+			catch(Exception e)
+			{
+				MessageBox.Show(e.Message, "iEngine : iMap : Error");
+				return false;
+			}
 		}
 
+		/// <summary>
+		/// Writes the size, then each tile's file and walkable flag, a line each.
+		/// </summary>
 		public bool Save(string filename)
 		{
-			return false;
+			try
+			{
+				using(System.IO.StreamWriter file = new System.IO.StreamWriter(filename))
+				{
+					file.WriteLine(m_size_x);
+					file.WriteLine(m_size_y);
+					foreach(iTile tile in m_tiles)
+					{
+						file.WriteLine(tile.File);
+						file.WriteLine(tile.isWalkable);
+					}
+				}
+				return true;
+			}
+			catch(Exception e)
+			{
+				MessageBox.Show(e.Message, "iEngine : iMap : Error");
+				return false;
+			}
 		}
 
 		/// <summary>
@@ -147,6 +193,7 @@ namespace iEngine
 
 		public void Draw(Surface dest)
 		{
+			Draw(new Rect(0, dest.SurfaceDescription.Width, 0, dest.SurfaceDescription.Height), dest);
 		}
 
 		private void Restore()
