@@ -36,7 +36,9 @@ namespace iEngine
 			{
 				m_file = file;
 				ColorKey ck = new ColorKey();
+				Surface old = m_surface;
 				m_surface = new Surface(file, m_desc, m_device);
+				old.Dispose();
 				m_surface.SetColorKey(ColorKeyFlags.SourceDraw, ck);
 				return true;
 			}
@@ -54,7 +56,15 @@ namespace iEngine
 			if(m_surface==null)if(!Restore())return;
 
 			// DoNotWait means the blit may be skipped rather than block while the surface is busy.
-			dest.DrawFast(x, y, m_surface, DrawFastFlags.DoNotWait|DrawFastFlags.SourceColorKey);
+			// A lost surface is rebuilt the same way and drawn again.
+			try
+			{
+				dest.DrawFast(x, y, m_surface, DrawFastFlags.DoNotWait|DrawFastFlags.SourceColorKey);
+			}
+			catch(SurfaceLostException)
+			{
+				if(Restore())dest.DrawFast(x, y, m_surface, DrawFastFlags.DoNotWait|DrawFastFlags.SourceColorKey);
+			}
 		}
 
 		private bool Restore()

@@ -1,6 +1,8 @@
 // Stand-in for Managed DirectX's DirectDraw, a renderer and a device that no registry serves.
 // It holds only the members iEngine calls: a surface made from a file opens and decodes that
-// image, so a missing or unreadable file throws; colour keys and blits do nothing.
+// image, so a missing or unreadable file throws; a new display mode loses the surfaces made
+// before it, and a blit from or to a lost one throws; colour keys, blits and Dispose do
+// nothing else.
 using System;
 using System.Drawing;
 using System.IO;
@@ -8,6 +10,16 @@ using System.IO;
 namespace Microsoft.DirectX.DirectDraw
 {
 	public class Device
+	{
+		internal int m_mode;
+
+		public void SetDisplayMode(int width, int height, int bitsPerPixel)
+		{
+			m_mode++;
+		}
+	}
+
+	public class SurfaceLostException : Exception
 	{
 	}
 
@@ -36,6 +48,8 @@ namespace Microsoft.DirectX.DirectDraw
 	public class Surface
 	{
 		private SurfaceDescription m_desc;
+		private Device m_device;
+		private int m_mode;
 
 		public Surface(string file, SurfaceDescription desc, Device dev) : this(desc, dev)
 		{
@@ -48,6 +62,8 @@ namespace Microsoft.DirectX.DirectDraw
 			if(dev==null)
 				throw new ArgumentNullException("dev");
 			m_desc = desc;
+			m_device = dev;
+			m_mode = dev.m_mode;
 		}
 
 		public SurfaceDescription SurfaceDescription
@@ -62,8 +78,14 @@ namespace Microsoft.DirectX.DirectDraw
 		{
 		}
 
+		public void Dispose()
+		{
+		}
+
 		public void DrawFast(int x, int y, Surface source, DrawFastFlags flags)
 		{
+			if(m_mode!=m_device.m_mode||source.m_mode!=source.m_device.m_mode)
+				throw new SurfaceLostException();
 		}
 	}
 }

@@ -76,8 +76,13 @@ public class iMapTests
 	[Fact]
 	public void DrawSurfaceCoversTheWholeSurface()
 	{
-		NewMap(3, 3).Draw(Target(50, 30));
+		iMap map = NewMap(3, 3);
+		map.Draw(Target(50, 30));
 		Assert.Equal(new[] { Line(0, 0, 0, 0), Line(1, 0, 24, 0) }, Logged());
+
+		// A new display mode loses the tiles' surfaces; each is rebuilt from its file and drawn.
+		m_device.SetDisplayMode(640, 480, 16);
+		map.Draw(Target(50, 30));
 	}
 
 	[Fact]
