@@ -89,8 +89,7 @@ public class iMapTests
 	public void OpenAfterSaveGivesTheSameMap()
 	{
 		iMap map = NewMap(2, 3);
-		string other = "other.bmp";
-		Assert.True(map.Tiles[1,0].Load(other));
+		Assert.True(map.Tiles[1,0].Load("other.bmp"));
 		SurfaceDescription desc = new SurfaceDescription();
 		desc.Width = 24;
 		desc.Height = 24;
